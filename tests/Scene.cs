@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -22,6 +23,14 @@ static class Scene
         GameObject go = new GameObject(name) { tag = tag };
         go.SetActive(active);
         return go;
+    }
+
+    /// <summary>
+    /// "1" for each object shown or flag set, "0" otherwise.
+    /// </summary>
+    public static string Bits(params object[] states)
+    {
+        return string.Concat(states.Select(s => (s is GameObject ? ((GameObject)s).activeSelf : (bool)s) ? 1 : 0));
     }
 
     public static T Add<T>(bool active = true) where T : Component

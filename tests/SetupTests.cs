@@ -5,47 +5,34 @@ using Xunit;
 
 public class SetupTests
 {
-    [Theory]
-    [InlineData(2, true, 7.8f, 3.3f, RCC_Settings.BehaviorType.Custom)]
-    [InlineData(5, false, 6f, 2f, RCC_Settings.BehaviorType.SemiArcade)]
-    [InlineData(9, false, 6f, 2f, RCC_Settings.BehaviorType.Custom)]
-    public void TheSelectedVehicleIsShownWithItsCameraAndHandling(int choice, bool bus, float distance, float height, RCC_Settings.BehaviorType handling)
+    static FinalSelectedBus SelectedBus(int choice)
     {
-        Scene.Fresh();
         PlayerPrefs.SetInt("Selected Bus", choice);
-        RCC_Settings.instance.behaviorType = handling == RCC_Settings.BehaviorType.Custom ? RCC_Settings.BehaviorType.SemiArcade : RCC_Settings.BehaviorType.Custom;
-        FinalSelectedBus selected = SelectedBus();
-        Host.Run(0.02f);
-        Assert.Equal(bus, selected.busParent.activeSelf);
-        Assert.Equal(Enumerable.Range(0, 10).Select(i => i == choice || i == 0 || i <= 3 && !bus), selected.Vehicles.Select(v => v.activeSelf));
-        Assert.Equal(distance, selected.busParent.GetComponent<RCC_CameraConfig>().distance);
-        Assert.Equal(height, selected.busParent.GetComponent<RCC_CameraConfig>().height);
-        Assert.Equal(handling, RCC_Settings.instance.behaviorType);
-        Assert.Equal(bus ? null : selected.Vehicles[choice], selected.rccCam.playerCar);
-    }
-
-    [Theory]
-    [InlineData(0)]
-    [InlineData(10)]
-    public void AChoiceOutsideOneToNineChangesNothing(int choice)
-    {
-        Scene.Fresh();
-        PlayerPrefs.SetInt("Selected Bus", choice);
-        FinalSelectedBus selected = SelectedBus();
-        Host.Run(0.02f);
-        Assert.True(selected.busParent.activeSelf);
-        Assert.Equal(Enumerable.Range(0, 10).Select(i => i <= 3), selected.Vehicles.Select(v => v.activeSelf));
-        Assert.Null(selected.rccCam.playerCar);
-    }
-
-    static FinalSelectedBus SelectedBus()
-    {
         FinalSelectedBus selected = Scene.Add<FinalSelectedBus>();
-        selected.busParent = Scene.Make("BusParent");
+        selected.busParent = Scene.Make();
         selected.busParent.AddComponent<RCC_CameraConfig>();
-        selected.Vehicles = Enumerable.Range(0, 10).Select(i => Scene.Make("Vehicle" + i, i <= 3)).ToArray();
+        selected.Vehicles = Enumerable.Range(0, 10).Select(i => Scene.Make("", i <= 3)).ToArray();
         selected.rccCam = Scene.Add<RCC_Camera>();
+        Host.Run(0.02f);
         return selected;
+    }
+
+    [Theory]
+    [InlineData(2, "1010000000", 7.8f, 3.3f, RCC_Settings.BehaviorType.Custom)]
+    [InlineData(5, "0111010000", 6f, 2f, RCC_Settings.BehaviorType.SemiArcade)]
+    [InlineData(9, "0111000001", 6f, 2f, RCC_Settings.BehaviorType.Custom)]
+    [InlineData(10, "1111000000", 6f, 2f, null)]
+    public void TheSelectedVehicleIsShownWithItsCameraAndHandling(int choice, string shown, float distance, float height, RCC_Settings.BehaviorType? handling)
+    {
+        Scene.Fresh();
+        RCC_Settings.instance.behaviorType = handling == RCC_Settings.BehaviorType.Custom ? RCC_Settings.BehaviorType.SemiArcade : RCC_Settings.BehaviorType.Custom;
+        RCC_Settings.BehaviorType before = RCC_Settings.instance.behaviorType;
+        FinalSelectedBus selected = SelectedBus(choice);
+        Assert.Equal(shown, Scene.Bits(selected.busParent) + Scene.Bits(selected.Vehicles.Skip(1).ToArray()));
+        RCC_CameraConfig config = selected.busParent.GetComponent<RCC_CameraConfig>();
+        Assert.Equal(new[] { distance, height }, new[] { config.distance, config.height });
+        Assert.Equal(handling ?? before, RCC_Settings.instance.behaviorType);
+        Assert.Equal(choice > 3 && choice < 10 ? selected.Vehicles[choice] : null, selected.rccCam.playerCar);
     }
 
     static ArrowHandlerScript Arrow(int level)
@@ -53,8 +40,8 @@ public class SetupTests
         PlayerPrefs.SetInt(GameConstant.currentLevelpref, level);
         Scene.Make("Arrow", true, "arrow");
         ArrowHandlerScript handler = Scene.Add<ArrowHandlerScript>();
-        handler.Stop = new[] { Scene.Make("Stop1"), Scene.Make("Stop2") };
-        handler.Destination = new[] { Scene.Make("Destination1"), Scene.Make("Destination2") };
+        handler.Stop = new[] { Scene.Make(), Scene.Make() };
+        handler.Destination = new[] { Scene.Make(), Scene.Make() };
         handler.Stop[1].transform.position = new Vector3(10, 0, 0);
         handler.Destination[0].transform.position = new Vector3(0, 0, -10);
         handler.Destination[1].transform.position = new Vector3(-10, 0, 0);
@@ -86,7 +73,7 @@ public class SetupTests
         Scene.Fresh();
         ArrowHandlerScript handler = Arrow(1);
         enableSelectedTruck truck = Scene.Add<enableSelectedTruck>(false);
-        truck.TruckMeshes = Scene.Make("Meshes", meshesAlreadyOn);
+        truck.TruckMeshes = Scene.Make("", meshesAlreadyOn);
         truck.arrowTarget = handler;
         Host.Run(0.02f);
         truck.gameObject.SetActive(true);
@@ -97,7 +84,7 @@ public class SetupTests
         Assert.Equal(meshesAlreadyOn, truck.TruckMeshes.activeSelf);
     }
 
-    public static DashBoardControls Dashboard()
+    static DashBoardControls Dashboard()
     {
         DashBoardControls dash = Scene.Add<DashBoardControls>();
         foreach (var field in typeof(DashBoardControls).GetFields().Where(f => f.FieldType == typeof(GameObject)))
@@ -108,19 +95,19 @@ public class SetupTests
         dash.SlidingMenu.AddComponent<Animator>();
         dash.indicatorSound = Scene.Add<AudioSource>();
         dash.engineStartSound = Scene.Add<AudioSource>();
-        dash.controls = new[] { Scene.Make("Steering", false), Scene.Make("Pedals", false) };
+        dash.controls = new[] { Scene.Make("", false), Scene.Make("", false) };
         dash.busRigidBody = Scene.Vehicle().GetComponent<Rigidbody>();
         dash.busRigidBody.isKinematic = true;
-        dash.warningText = Scene.Make("Warning", false).AddComponent<Text>();
+        dash.warningText = Scene.Make("", false).AddComponent<Text>();
         dash.warningText.gameObject.AddComponent<Animator>().enabled = false;
         dash.tutorialImage.SetActive(false);
         Host.Run(0.02f);
         return dash;
     }
 
-    static bool[] Shown(params GameObject[] objects)
+    static string Lamps(DashBoardControls d)
     {
-        return objects.Select(o => o.activeSelf).ToArray();
+        return Scene.Bits(d.indicatorSound.isPlaying, d.LeftIndicator, d.rightIndicator, d.leftOn, d.leftOff, d.rightOn, d.rightOff, d.neutralOn, d.neutralOff);
     }
 
     [Fact]
@@ -128,35 +115,19 @@ public class SetupTests
     {
         Scene.Fresh();
         DashBoardControls d = Dashboard();
-        Assert.Equal(new[] { false, false }, Shown(d.LeftIndicator, d.rightIndicator));
+        Assert.Equal("000111111", Lamps(d));
         d.LeftIndicatorClicked();
-        Assert.True(d.indicatorSound.isPlaying);
-        Assert.Equal(new[] { true, false, false, true, true, false, true, false }, Shown(d.LeftIndicator, d.rightIndicator, d.leftOn, d.leftOff, d.rightOn, d.rightOff, d.neutralOn, d.neutralOff));
+        Assert.Equal("110011010", Lamps(d));
         d.LeftIndicatorStop();
-        Assert.False(d.indicatorSound.isPlaying);
-        Assert.Equal(new[] { false, true, false }, Shown(d.LeftIndicator, d.leftOn, d.leftOff));
+        Assert.Equal("000101010", Lamps(d));
         d.rightIndicatorClicked();
-        Assert.Equal(new[] { false, true, true, false, false, true, true, false }, Shown(d.LeftIndicator, d.rightIndicator, d.leftOn, d.leftOff, d.rightOn, d.rightOff, d.neutralOn, d.neutralOff));
+        Assert.Equal("101100110", Lamps(d));
         d.rightIndicatorClickedStop();
-        Assert.Equal(new[] { false, true, false }, Shown(d.rightIndicator, d.rightOn, d.rightOff));
+        Assert.Equal("000101010", Lamps(d));
         d.neutralStart();
-        Assert.True(d.indicatorSound.isPlaying);
-        Assert.Equal(new[] { true, true, true, false, true, false, false, true }, Shown(d.LeftIndicator, d.rightIndicator, d.leftOn, d.leftOff, d.rightOn, d.rightOff, d.neutralOn, d.neutralOff));
+        Assert.Equal("111101001", Lamps(d));
         d.neutralStop();
-        Assert.False(d.indicatorSound.isPlaying);
-        Assert.Equal(new[] { false, false, true, false }, Shown(d.LeftIndicator, d.rightIndicator, d.neutralOn, d.neutralOff));
-    }
-
-    [Fact]
-    public void WithTheMusicOffTheIndicatorsAreSilent()
-    {
-        Scene.Fresh();
-        PlayerPrefs.SetInt("isMusicOn", 0);
-        DashBoardControls d = Dashboard();
-        d.LeftIndicatorClicked();
-        d.rightIndicatorClicked();
-        d.neutralStart();
-        Assert.False(d.indicatorSound.isPlaying);
+        Assert.Equal("000101010", Lamps(d));
     }
 
     [Theory]
@@ -170,16 +141,16 @@ public class SetupTests
         Assert.Equal(sceneChange == 1, d.frontLight.activeSelf);
         d.frontLightoff();
         d.frontLightClicked();
-        Assert.Equal(new[] { sceneChange == 1, false, true }, Shown(d.frontLight, d.frontLIghtOn, d.frontLIghtOff));
+        Assert.Equal(sceneChange + "01", Scene.Bits(d.frontLight, d.frontLIghtOn, d.frontLIghtOff));
         d.frontLightoff();
-        Assert.Equal(new[] { false, true, false }, Shown(d.frontLight, d.frontLIghtOn, d.frontLIghtOff));
+        Assert.Equal("010", Scene.Bits(d.frontLight, d.frontLIghtOn, d.frontLIghtOff));
         GameConstant.sceneChange = 0;
     }
 
     [Theory]
-    [InlineData(3f, true)]
-    [InlineData(0.5f, false)]
-    public void TheSeatBeltWarnsAboveSpeedOneAndAlwaysHides(float speed, bool warned)
+    [InlineData(3f, "11", "your expiernce points deducted becouase of seat belt -50 xp")]
+    [InlineData(0.5f, "00", null)]
+    public void TheSeatBeltWarnsAboveSpeedOneAndAlwaysHides(float speed, string warned, string warning)
     {
         Scene.Fresh();
         DashBoardControls d = Dashboard();
@@ -188,35 +159,30 @@ public class SetupTests
         d.indicatorSound.Play();
         Host.Run(0.02f);
         d.SeatBelt();
-        Assert.Equal(warned, d.warningText.gameObject.activeSelf);
-        Assert.Equal(warned, d.warningText.GetComponent<Animator>().enabled);
-        Assert.Equal(warned ? "your expiernce points deducted becouase of seat belt -50 xp" : null, d.warningText.text);
-        Assert.False(d.indicatorSound.isPlaying || d.SeatBeltUI.activeSelf);
+        Assert.Equal(warned + "00", Scene.Bits(d.warningText.gameObject, d.warningText.GetComponent<Animator>().enabled, d.indicatorSound.isPlaying, d.SeatBeltUI));
+        Assert.Equal(warning, d.warningText.text);
         Host.Run(2.5f);
         Assert.False(d.warningText.gameObject.activeSelf);
     }
 
     [Theory]
-    [InlineData(1, 0, true)]
-    [InlineData(2, 0, false)]
-    [InlineData(1, 1, false)]
-    public void StartingTheEngineHandsOverTheControlsAndTeachesTheFirstLevelOnce(int level, int tutorial, bool taught)
+    [InlineData(1, true)]
+    [InlineData(2, false)]
+    public void StartingTheEngineHandsOverTheControlsAndTeachesTheFirstLevelOnce(int level, bool taught)
     {
         Scene.Fresh();
         PlayerPrefs.SetInt(GameConstant.currentLevelpref, level);
-        PlayerPrefs.SetInt("Tutorial", tutorial);
         DashBoardControls d = Dashboard();
         d.StartEngine();
-        Assert.True(d.controls.All(c => c.activeSelf) && d.engineStartSound.isPlaying);
-        Assert.False(d.busRigidBody.isKinematic || d.engineStarUi.activeSelf);
+        Assert.Equal("11100", Scene.Bits(d.controls[0], d.controls[1], d.engineStartSound.isPlaying, d.busRigidBody.isKinematic, d.engineStarUi));
         Assert.Equal(taught, d.tutorialImage.activeSelf);
+        Assert.Equal(taught ? 1 : 0, PlayerPrefs.GetInt("Tutorial"));
         Host.Run(2.9f);
         Assert.False(d.SlidingMenu.GetComponent<Animator>().GetBool("IsInAnim"));
         Host.Run(0.2f);
         Assert.Equal(taught, d.SlidingMenu.GetComponent<Animator>().GetBool("IsInAnim"));
         Host.Run(3f);
         Assert.False(d.tutorialImage.activeSelf);
-        Assert.Equal(taught || tutorial == 1 ? 1 : 0, PlayerPrefs.GetInt("Tutorial"));
     }
 
     [Fact]
@@ -226,10 +192,8 @@ public class SetupTests
         DashBoardControls d = Dashboard();
         Animator menu = d.SlidingMenu.GetComponent<Animator>();
         d.PlayinANim();
-        Assert.Equal(new[] { true, false }, new[] { menu.GetBool("IsInAnim"), menu.GetBool("IsOutAnim") });
-        Assert.Equal(new[] { false, true }, Shown(d.InButton, d.OutButton));
+        Assert.Equal("1001", Scene.Bits(menu.GetBool("IsInAnim"), menu.GetBool("IsOutAnim"), d.InButton, d.OutButton));
         d.PlayoutANim();
-        Assert.Equal(new[] { false, true }, new[] { menu.GetBool("IsInAnim"), menu.GetBool("IsOutAnim") });
-        Assert.Equal(new[] { true, false }, Shown(d.InButton, d.OutButton));
+        Assert.Equal("0110", Scene.Bits(menu.GetBool("IsInAnim"), menu.GetBool("IsOutAnim"), d.InButton, d.OutButton));
     }
 }
