@@ -109,10 +109,7 @@ namespace UnityEngine
         internal static void Wake(GameObject go)
         {
             go.live = true;
-            foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToArray())
-            {
-                Refresh(b);
-            }
+            RefreshTree(go);
         }
 
         internal static void RefreshTree(GameObject go)
