@@ -20,6 +20,7 @@ public class GasFillingHandler : MonoBehaviour
     public int xp;
     public GameObject NotEnoughCash;
     bool once;
+    bool filling;
 
     // Use this for initialization
     void Start()
@@ -34,7 +35,7 @@ public class GasFillingHandler : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Bus"))
+        if (other.GetComponent<Collider>().tag.Equals("Bus") && !filling)
         {
             StartCoroutine(GasFilling());
         }
@@ -57,6 +58,7 @@ public class GasFillingHandler : MonoBehaviour
     {
         if (xp >= 100)
         {
+            filling = true;
             yield return new WaitForSeconds(2.0f);
             once = true;
             gasBar.SetActive(true);
@@ -92,6 +94,7 @@ public class GasFillingHandler : MonoBehaviour
 
             yield return new WaitForSeconds(1.0f);
             once = false;
+            filling = false;
             // Rereads the stored XP before charging, so 250 becomes 150.
             xp = PlayerPrefs.GetInt(GameConstant.Xp_Pref, 0);
             xp -= 100;

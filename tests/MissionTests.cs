@@ -202,6 +202,8 @@ public class MissionTests
         Scene.Fresh();
         GasFillingHandler station = Station(150);
         Rigidbody bus = station.bus.GetComponent<Rigidbody>();
+        // A second collider of the bus enters too: the station still refuels and charges once.
+        station.gameObject.SendMessage("OnTriggerEnter", station.bus.GetComponent<Collider>());
         Stay(station, 1.9f);
         Assert.Equal("0010", Scene.Bits(station.gasBar, station.animCamera, station.BusCamera, bus.isKinematic));
         Stay(station, 0.2f);
