@@ -24,21 +24,21 @@ public class ArmySettingInTruck : MonoBehaviour {
 		OtherCamera.SetActive (true);
 		truck.GetComponent<Rigidbody> ().isKinematic = true;
 		controls.SetActive (false);
-		StartCoroutine (MyFunction (0, 0.5f));
+		StartCoroutine (StartWalking (0, 0.5f));
 	}
 
 	/// <summary>
 	/// Starts soldiers one after another: the first after 0.5 s, each later one 1 s after the
 	/// previous. With three soldiers they start at 0.5, 1.5 and 2.5 s.
 	/// </summary>
-	IEnumerator MyFunction(int index,float delayTime)
+	IEnumerator StartWalking(int index,float delayTime)
 	{
 		yield return new WaitForSeconds(delayTime);
 		armyPerson[index].GetComponent<SWS.splineMove> ().enabled = true;
 		armyPerson[index].GetComponent<Animation> ().Play ("walk");
 		index = index + 1;
 		if (index < armyPerson.Length)
-			StartCoroutine (MyFunction (index, 1));
+			StartCoroutine (StartWalking (index, 1));
 	}
 
 	/// <summary>
@@ -47,28 +47,28 @@ public class ArmySettingInTruck : MonoBehaviour {
 	public void startTruck()
 	{
 		if (countActive () < 1) {
-			StartCoroutine (controlChaipee ());
+			StartCoroutine (returnControls ());
 		}
 	}
 
 	public int countActive()
 	{
-		int a = 0;
+		int active = 0;
 		for (int i = 0; i < armyPerson.Length; i++) {
 			if (armyPerson [i].activeInHierarchy) {
-				a++;
+				active++;
 			}
 
 		}
 
-		return a;
+		return active;
 	}
 
 	/// <summary>
 	/// One second after the last soldier is seated, the driving camera, physics and controls come
 	/// back.
 	/// </summary>
-	IEnumerator controlChaipee()
+	IEnumerator returnControls()
 	{
 		yield return new WaitForSeconds (1);
 		mainCamera.SetActive (true);

@@ -21,7 +21,7 @@ public class CameraController : MonoBehaviour {
     /// </summary>
     void OnTriggerEnter()
     {
-        StartCoroutine(waitForSeconds());
+        StartCoroutine(switchCameras());
 
     }
 
@@ -29,7 +29,7 @@ public class CameraController : MonoBehaviour {
     /// Times from entry: officers at 7 s, follow camera at 9 s, animation camera at 29 s, main menu
     /// at 39 s.
     /// </summary>
-    IEnumerator waitForSeconds()
+    IEnumerator switchCameras()
     {
         yield return new WaitForSeconds(7);
         cameraSitOfficers.SetActive(false);

@@ -10,14 +10,14 @@ public class ChangeAnimation : MonoBehaviour {
     public SWS.PathManager[] paths;
     public ArmySettingInTruck[] armyScript;
     public GameObject handbrake;
-    private int currenLevel;
+    private int currentLevel;
     public GameObject[] armyPersonsTruck1;
     // Use this for initialization
     void Start () {
         // The static counter is reset here, so a reloaded scene fills armyPersonsTruck1 from index
         // 0 again.
         armyPersonNumber = 0 ;
-         currenLevel = PlayerPrefs.GetInt(GameConstant.currentLevelpref, 1);
+         currentLevel = PlayerPrefs.GetInt(GameConstant.currentLevelpref, 1);
     }
 	
     void OnTriggerEnter(Collider other)
@@ -53,8 +53,8 @@ public class ChangeAnimation : MonoBehaviour {
             // Deactivating before startTruck lets countActive leave this soldier out, so the last
             // arrival releases the truck.
             other.gameObject.SetActive(false);
-            // currenLevel counts from 1 and selects armyScript[currenLevel - 1].
-            armyScript[currenLevel-1].startTruck();
+            // currentLevel counts from 1 and selects armyScript[currentLevel - 1].
+            armyScript[currentLevel-1].startTruck();
           
             
         }
@@ -63,7 +63,7 @@ public class ChangeAnimation : MonoBehaviour {
 
     
 
-    IEnumerator MyFunction(GameObject person, float delayTime)
+    IEnumerator DeactivateAfter(GameObject person, float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
         person.SetActive(false);

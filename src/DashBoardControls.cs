@@ -235,11 +235,11 @@ public class DashBoardControls : MonoBehaviour {
 				engineStarUi.gameObject.GetComponent<Animator> ().enabled = false;
 		
 
-			// The tutorial runs only on level 1 and only while Tutorial is 0. TatorialHandle sets
+			// The tutorial runs only on level 1 and only while Tutorial is 0. TutorialHandle sets
 			// it to 1 at once, so it shows once.
 			if(PlayerPrefs.GetInt("Tutorial") == 0  && levelNumber == 1)
 			{
-				StartCoroutine(TatorialHandle());
+				StartCoroutine(TutorialHandle());
 			}
 
 
@@ -269,7 +269,7 @@ public class DashBoardControls : MonoBehaviour {
 	/// <summary>
 	/// The tutorial image shows for 6 s, and the sliding menu slides in at 3 s.
 	/// </summary>
-	IEnumerator TatorialHandle()
+	IEnumerator TutorialHandle()
 	{
 		Invoke("PlayinANim",3);
 		PlayerPrefs.SetInt("Tutorial",1);
