@@ -11,7 +11,7 @@ public class BusEngineSoundHandler : MonoBehaviour {
 	void Update () {
 		speed = gameObject.GetComponent<Rigidbody>().velocity.magnitude;
 		// Above 5 units/s the volume rises by 0.01 per second. Otherwise it falls by 1 per second.
-		if (gameObject.GetComponent<Rigidbody> ().velocity.magnitude > 5) {
+		if (speed > 5) {
 			busEngineSound.volume += Time.deltaTime * 0.01f;
 				
 		}

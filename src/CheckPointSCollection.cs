@@ -6,7 +6,7 @@ public class CheckPointSCollection : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider> ().tag.Equals ("Bus")) 
+		if (other.tag.Equals ("Bus")) 
 		{
 			GameplayScript.gsh.checkpointSound.Play ();
 

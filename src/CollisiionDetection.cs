@@ -10,7 +10,7 @@ public class CollisiionDetection : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider> ().tag.Equals ("Bus") && !isGameOver) {
+		if (other.tag.Equals ("Bus") && !isGameOver) {
 
 			Instantiate (WaterSplash, other.transform.position, Quaternion.identity);
 			// isGameOver stops later entries from spawning more splashes. The game-over dialog

@@ -232,7 +232,7 @@ public class DashBoardControls : MonoBehaviour {
 				busRigidBody.isKinematic = false;
 
 				engineStarUi.SetActive (false);
-				engineStarUi.gameObject.GetComponent<Animator> ().enabled = false;
+				engineStarUi.GetComponent<Animator> ().enabled = false;
 		
 
 			// The tutorial runs only on level 1 and only while Tutorial is 0. TutorialHandle sets

@@ -112,13 +112,13 @@ public class DropPassenger : MonoBehaviour {
 
 	void OnTriggerEnter( Collider other )
 	{
-		if (other.GetComponent<Collider> ().tag.Equals ("Car")) {
+		if (other.tag.Equals ("Car")) {
 			startFilling = true;
 		}
 	}
 	void OnTriggerExit( Collider other )
 	{
-		if (other.GetComponent<Collider> ().tag.Equals ("Car")) {
+		if (other.tag.Equals ("Car")) {
 			// Leaving the spot drops all parking progress.
 			startFilling = false;
 			parkingfill.fillAmount = 0;

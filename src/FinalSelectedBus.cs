@@ -74,7 +74,7 @@ public class FinalSelectedBus : MonoBehaviour
             // switch other slots off.
             busParent.SetActive(false);
             Vehicles[GameConstant.vehicleNo].SetActive(true);
-            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo].gameObject);
+            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo]);
             // Choices 4 to 7 use SemiArcade handling; choices 8 and 9 stay Custom like the buses.
             RCC_Settings.instance.behaviorType = RCC_Settings.BehaviorType.SemiArcade;
         }
@@ -82,35 +82,35 @@ public class FinalSelectedBus : MonoBehaviour
         {
             busParent.SetActive(false);
             Vehicles[GameConstant.vehicleNo].SetActive(true);
-            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo].gameObject);
+            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo]);
             RCC_Settings.instance.behaviorType = RCC_Settings.BehaviorType.SemiArcade;
         }
         else if (GameConstant.vehicleNo == 6)
         {
             busParent.SetActive(false);
             Vehicles[GameConstant.vehicleNo].SetActive(true);
-            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo].gameObject);
+            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo]);
             RCC_Settings.instance.behaviorType = RCC_Settings.BehaviorType.SemiArcade;
         }
         else if (GameConstant.vehicleNo == 7)
         {
             busParent.SetActive(false);
             Vehicles[GameConstant.vehicleNo].SetActive(true);
-            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo].gameObject);
+            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo]);
             RCC_Settings.instance.behaviorType = RCC_Settings.BehaviorType.SemiArcade;
         }
         else if (GameConstant.vehicleNo == 8)
         {
             busParent.SetActive(false);
             Vehicles[GameConstant.vehicleNo].SetActive(true);
-            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo].gameObject);
+            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo]);
             RCC_Settings.instance.behaviorType = RCC_Settings.BehaviorType.Custom;
         }
         else if (GameConstant.vehicleNo == 9)
         {
             busParent.SetActive(false);
             Vehicles[GameConstant.vehicleNo].SetActive(true);
-            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo].gameObject);
+            rccCam.SetPlayerCar(Vehicles[GameConstant.vehicleNo]);
             RCC_Settings.instance.behaviorType = RCC_Settings.BehaviorType.Custom;
         }
     }

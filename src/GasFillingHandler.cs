@@ -35,7 +35,7 @@ public class GasFillingHandler : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Bus") && !filling)
+        if (other.tag.Equals("Bus") && !filling)
         {
             StartCoroutine(GasFilling());
         }
@@ -49,7 +49,7 @@ public class GasFillingHandler : MonoBehaviour
         if (other.gameObject.tag.Equals("Bus") && gasfilling.fillAmount < 1 && once == true && xp >= 100)
         {
 
-            gasfilling.fillAmount += 0.3f * Time.deltaTime * 1;
+            gasfilling.fillAmount += 0.3f * Time.deltaTime;
         }
 
     }
@@ -69,7 +69,7 @@ public class GasFillingHandler : MonoBehaviour
             }
             if (GameConstant.vehicleNo > 3)
             {
-                FinalSelectedBus.Sbh.Vehicles[GameConstant.vehicleNo].gameObject.GetComponent<Rigidbody>().isKinematic = true;
+                FinalSelectedBus.Sbh.Vehicles[GameConstant.vehicleNo].GetComponent<Rigidbody>().isKinematic = true;
             }
             animCamera.SetActive(true);
             BusCamera.SetActive(false);
@@ -86,7 +86,7 @@ public class GasFillingHandler : MonoBehaviour
             }
             if (GameConstant.vehicleNo > 3)
             {
-                FinalSelectedBus.Sbh.Vehicles[GameConstant.vehicleNo].gameObject.GetComponent<Rigidbody>().isKinematic = false;
+                FinalSelectedBus.Sbh.Vehicles[GameConstant.vehicleNo].GetComponent<Rigidbody>().isKinematic = false;
             }
             // Hiding the collider and mesh makes the station single use.
             gameObject.GetComponent<BoxCollider>().enabled = false;
