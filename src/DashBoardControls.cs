@@ -226,7 +226,7 @@ public class DashBoardControls : MonoBehaviour {
 				
 
 				for (int i = 0; i < controls.Length; i++) {
-					controls [i].gameObject.SetActive (true);
+					controls [i].SetActive (true);
 				}
 
 				busRigidBody.isKinematic = false;
